@@ -1,0 +1,7 @@
+/*
+ * An empty MonoBehaviour that adds no fields or behaviour of its own.
+ */
+using UnityEngine;
+
+public class BaseTween : MonoBehaviour {
+}
