@@ -122,10 +122,11 @@ public class CinemaScene : BaseMenu
     }
     private void OnEnable()
     {
-       
+        AdsManager.RewardedVideoWatched += GainRewardAfterVideo;
     }
     private void OnDisable()
     {
+        AdsManager.RewardedVideoWatched -= GainRewardAfterVideo;
     }
     public void SoundBtnCallBack()
     {

@@ -29,11 +29,11 @@ public class DressUp : BaseMenu
     #region - start popup -
     void OnEnable()
     {
-
+        AdsManager.RewardedVideoWatched += GainRewardAfterVideo;
     }
     void OnDisable()
     {
-
+        AdsManager.RewardedVideoWatched -= GainRewardAfterVideo;
     }
     void ShowStartPopup()
     {

@@ -164,5 +164,6 @@ public class Mixer : BaseMenu
     }
     public void Restart()
     {
+        MenuManager.Instance.PushMenu(GameManager.GameState.Mixer);
     }
 }

@@ -290,5 +290,6 @@ public class Oven : BaseMenu
     }
     public void Restart()
     {
+        MenuManager.Instance.PushMenu(GameManager.GameState.Oven);
     }
 }

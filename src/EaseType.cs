@@ -1,0 +1,9 @@
+/*
+ * The easing curves that Easing knows.
+ */
+public enum EaseType
+{
+    Linear,
+    EaseInQuad,
+    EaseOutQuad
+}
