@@ -86,7 +86,10 @@ public static class Build
         Sprite on = Sprite("soundOn");
         var sound = Add<Image>(Hidden(screen, "soundBtn", typeof(TransitionMove)));
         sound.sprite = on;
-        type.GetField("menuButtonItems").SetValue(screen, new[] { Hidden(screen, "homeBtn", typeof(TransitionMove)), Hidden(screen, "restartBtn", typeof(TransitionMove)), sound.gameObject });
+        GameObject[] items = { Hidden(screen, "homeBtn", typeof(TransitionMove)), Hidden(screen, "restartBtn", typeof(TransitionMove)), sound.gameObject };
+        for (int i = 0; i < items.Length; i++)
+            items[i].GetComponent<TransitionMove>().to = new Vector2(0, -100 * (i + 1));
+        type.GetField("menuButtonItems").SetValue(screen, items);
         type.GetField("soundBtn").SetValue(screen, sound);
         type.GetField("soundOn").SetValue(screen, on);
     }

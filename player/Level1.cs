@@ -40,6 +40,10 @@ public static partial class Screens
             step.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
             Build.Hidden(step.transform, step.name + "Lit", typeof(Image));
         }
+        // The flour's dust is drawn above the UI.
+        mixer.powderDropParticle = Build.Child(mixer, "powderDropParticle", typeof(ParticleSystem), typeof(Renderer), typeof(SetRenderQueue));
+        mixer.powderDropParticle.GetComponent<Renderer>().sharedMaterial = new Material("powderDust");
+        mixer.powderDropParticle.GetComponent<SetRenderQueue>().renderQueue = 3100;
         Build.InLevelMenu(mixer);
         return Build.Fill(mixer).gameObject;
     }
