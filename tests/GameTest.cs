@@ -56,6 +56,14 @@ public abstract class GameTest
         Play("click StoryLineScreen SkipBtnCallBack\nclick StoryLineScreen SkipBtnCallBack\nclick StoryLineScreen SkipBtnCallBack");
     }
 
+    /// <summary>Finishes level 1 as its cupcake scene does: level 2 unlocked, on the map.</summary>
+    protected void CompleteLevel1()
+    {
+        Play("wait 0.02");
+        MenuManager.Instance.PushMenu(GameManager.GameState.CupcakeScene);
+        Play("wait 0.02\nclick CakeBakeDecoration LevelCompleteBtnCallBack");
+    }
+
     /// <summary>Delivers a purchase, as only a test may: the billing stand-in answers unpaid.</summary>
     protected static void Deliver(string sku)
     {

@@ -7,9 +7,7 @@ public class MapTests : GameTest
     [Fact]
     public void MapMarksUnlockedLevelsAndOpensThemAfterLoading()
     {
-        Play("wait 0.02");
-        MenuManager.Instance.PushMenu(GameManager.GameState.CupcakeScene);
-        Play("wait 0.02\nclick CakeBakeDecoration LevelCompleteBtnCallBack");
+        CompleteLevel1();
         Assert.Equal("unlockedImage", Find("level2Lock").GetComponent<Image>().sprite.name);
         Assert.Equal("lockedImage", Find("level3Lock").GetComponent<Image>().sprite.name);
 

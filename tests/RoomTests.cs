@@ -11,8 +11,7 @@ public class RoomTests : GameTest
     /// <summary>Level 2, as level 1 leaves it (level 3 still locked), with its start popup closed.</summary>
     void ToRoom(float wait = 22)
     {
-        Game.gameStats.IsLevel2locked = "False";
-        ToMap();
+        CompleteLevel1();
         Play("click MapScreen Level2BtnCallBack\nwait 6\nclick RoomCleaningScene StartPopupCrossBtnCallBack\nwait " + wait);
     }
 
