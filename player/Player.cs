@@ -66,16 +66,22 @@ public class Player
             case "drag":
                 GameObject item = Find(words[1]);
                 GameObject target = words.Count > 2 ? Find(words[2]) : null;
+                bool carried = false;
                 Engine.SendInput<IBeginDragHandler>(item, h => h.OnBeginDrag(data));
                 if (target != null)
                 {
                     Input.mousePosition = target.transform.position;
                     Engine.SendInput<IDragHandler>(item, h => h.OnDrag(data));
-                    Engine.Touch(item, target, "OnTriggerEnter2D");
-                    Engine.Touch(item, target, "OnTriggerStay2D");
+                    // Only an item that the drag carried onto the target touches it.
+                    carried = item.transform.position == target.transform.position;
+                    if (carried)
+                    {
+                        Engine.Touch(item, target, "OnTriggerEnter2D");
+                        Engine.Touch(item, target, "OnTriggerStay2D");
+                    }
                 }
                 Engine.SendInput<IEndDragHandler>(item, h => h.OnEndDrag(data));
-                if (target != null)
+                if (carried)
                     Engine.Touch(item, target, "OnTriggerExit2D");
                 Engine.Step();
                 break;

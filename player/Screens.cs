@@ -85,6 +85,8 @@ public static partial class Screens
         var chat = Build.Screen<ChattingController>();
         chat.messagesForMovie = Messages(chat, "movieMessage", 9);
         chat.messagesForWashing = Messages(chat, "washingMessage", 6);
+        chat.hand = Build.Add<TransitionRotate>(Build.Child(chat, "hand", typeof(Image)));
+        chat.hand.to = 30;
         return Build.Fill(chat).gameObject;
     }
 
