@@ -91,16 +91,7 @@ public static partial class Screens
         dress.startlockBtn = Build.Hidden(dress, "startlockBtn", typeof(Image));
         dress.loveChat = Build.Hidden(dress, "loveChat", typeof(Image));
 
-        // The gift: the closed box, the open box that fades, and four gifts that fly out.
-        dress.giftPopUp = Build.Child(dress, "giftPopUp", typeof(Image), typeof(TransitionScale));
-        dress.closeGiftBox = Build.Child(dress.giftPopUp.transform, "closeGiftBox", typeof(Image));
-        dress.openGiftBox = Build.Child(dress.giftPopUp.transform, "openGiftBox", typeof(Image), typeof(TransitionAlpha));
-        dress.gifts = Build.Children(dress.giftPopUp.transform, "gift", 4, typeof(Image), typeof(TransitionMove));
-        foreach (GameObject gift in dress.gifts)
-        {
-            gift.GetComponent<TransitionMove>().to = new Vector2(0, 200);
-            gift.SetActive(false);
-        }
+        dress.giftPopUp = GiftPopUp(dress, dress.GiftButtonClicked, out dress.openGiftBox, out dress.closeGiftBox, out dress.gifts);
 
         // The heart mini game closes its own panel when its time runs out.
         dress.heartMiniGame = Build.Hidden(dress, "heartMiniGame", typeof(Image));

@@ -85,23 +85,7 @@ public static partial class Screens
         room.levelCompleteBtn = Build.Hidden(room, "levelCompleteBtn", typeof(Image), typeof(Button));
         room.levelCompleteBtn.GetComponent<Button>().onClick.AddListener(room.LevelCompleteBtnCallBack);
 
-        // The gift popup scales in by itself when shown; the closed box opens onto one of four
-        // gifts and the open box fades.
-        var gift = Build.Add<TransitionScale>(Build.Hidden(room, "giftPopUp", typeof(Image)));
-        gift.from = Vector3.zero;
-        gift.to = Vector3.one;
-        gift.duration = 0.5f;
-        gift.runOnStart = true;
-        room.giftPopUp = gift.gameObject;
-        room.closeGiftBox = Build.Child(gift, "closeGiftBox", typeof(Image), typeof(Button));
-        room.closeGiftBox.GetComponent<Button>().onClick.AddListener(room.GiftButtonClicked);
-        room.openGiftBox = Build.Hidden(gift, "openGiftBox", typeof(Image), typeof(TransitionAlpha));
-        room.gifts = Build.Children(gift, "gift", 4, typeof(Image), typeof(TransitionMove));
-        foreach (GameObject g in room.gifts)
-        {
-            g.GetComponent<TransitionMove>().to = new Vector2(0, 200);
-            g.SetActive(false);
-        }
+        room.giftPopUp = GiftPopUp(room, room.GiftButtonClicked, out room.openGiftBox, out room.closeGiftBox, out room.gifts);
         Build.InLevelMenu(room);
         return Build.Fill(room).gameObject;
     }

@@ -43,12 +43,7 @@ public static partial class Screens
         cinema.miniGame = PopcornMiniGame(cinema);
         cinema.glassesMiniGame = GlassesMiniGame(cinema);
         cinema.levelCompleteBtn = Build.Hidden(cinema, "levelCompleteBtn", typeof(Image));
-        cinema.giftPopUp = Build.Child(cinema, "giftPopUp", typeof(Image), typeof(TransitionScale));
-        cinema.openGiftBox = Build.Hidden(cinema.giftPopUp.transform, "openGiftBox", typeof(Image), typeof(TransitionAlpha));
-        cinema.closeGiftBox = Build.Child(cinema.giftPopUp, "closeGiftBox", typeof(Image));
-        cinema.gifts = Build.Children(cinema.giftPopUp.transform, "gift", 4, typeof(Image), typeof(TransitionMove));
-        foreach (GameObject gift in cinema.gifts)
-            gift.SetActive(false);
+        cinema.giftPopUp = GiftPopUp(cinema, cinema.GiftButtonClicked, out cinema.openGiftBox, out cinema.closeGiftBox, out cinema.gifts);
         cinema.tasklistButton = Build.Child(cinema, "tasklistButton", typeof(Image), typeof(TransitionRotate));
         cinema.taskPopup = Build.Hidden(cinema, "taskPopup", typeof(Image));
         cinema.popcornTick = Build.Hidden(cinema.taskPopup.transform, "popcornTick", typeof(Image));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -78,6 +79,28 @@ public static partial class Screens
         Build.Add<Text>(Build.Hidden(popup.transform, name + "Line1")).text = name + " first line";
         Build.Add<Text>(Build.Hidden(popup.transform, name + "Line2")).text = name + " second line";
         return popup.transform;
+    }
+
+    /// <summary>
+    /// A level's gift popup, which scales in when shown: the closed box opens onto one of four
+    /// gifts, and the open box fades.
+    /// </summary>
+    static GameObject GiftPopUp(Component screen, UnityAction open, out GameObject openBox, out GameObject closeBox, out GameObject[] gifts)
+    {
+        var popUp = Build.Add<TransitionScale>(Build.Hidden(screen, "giftPopUp", typeof(Image)));
+        popUp.to = Vector3.one;
+        popUp.duration = 0.5f;
+        popUp.runOnStart = true;
+        closeBox = Build.Child(popUp, "closeGiftBox", typeof(Image), typeof(Button));
+        closeBox.GetComponent<Button>().onClick.AddListener(open);
+        openBox = Build.Hidden(popUp, "openGiftBox", typeof(Image), typeof(TransitionAlpha));
+        gifts = Build.Children(popUp, "gift", 4, typeof(Image), typeof(TransitionMove));
+        foreach (GameObject gift in gifts)
+        {
+            gift.GetComponent<TransitionMove>().to = new Vector2(0, 200);
+            gift.SetActive(false);
+        }
+        return popUp.gameObject;
     }
 
     public static GameObject Chating()
