@@ -25,8 +25,11 @@ public class MenuTests : GameTest
         Assert.Equal(GameManager.GameState.Mixer, Game.currentState);
         Assert.True(first == null && Mixer.Instance != null);
 
-        Play("click Mixer NextScene\nclick Oven Restart");
+        Play("click Mixer NextScene\nwait 0.1");
+        Oven oven = Oven.Instance;
+        Play("click Oven Restart\nwait 0.1");
         Assert.Equal(GameManager.GameState.Oven, Game.currentState);
+        Assert.True(oven == null && Oven.Instance != null);
         Play("click Oven HomeBtnCallBack");
         Assert.Equal(GameManager.GameState.MapScene, Game.currentState);
     }

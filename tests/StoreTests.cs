@@ -19,6 +19,17 @@ public class StoreTests : GameTest
     }
 
     [Fact]
+    public void LockOpensTheStoreToBuyAndTheVideoButtonToGetItFree()
+    {
+        ToLevel(3);
+        Play("click DressUp LockClicked");
+        Assert.False(Shown("getItFreeBtn"));
+        Play("click Store CrossBtnCallBack\nwait 0.5\nclick DressUp WatchRewardedVideo\nclick Store GetItFreeBtnCallback");
+        Assert.Equal(GameManager.GameState.JoggingDressUpScene, Game.currentState);
+        Assert.False(Shown("lockButton"));
+    }
+
+    [Fact]
     public void StoreFromALockedLevelSellsAndClosesAfterItsTween()
     {
         ToMap();
