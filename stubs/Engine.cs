@@ -254,7 +254,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string name;
-        internal Stack<IEnumerator> routine = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal double wakeTime;
         internal int wakeFrame;
         internal bool stopped;
@@ -297,8 +297,7 @@ namespace UnityEngine
 
         Coroutine Begin(IEnumerator routine, string name)
         {
-            var co = new Coroutine { owner = this, name = name };
-            co.routine.Push(routine);
+            var co = new Coroutine { owner = this, name = name, routine = routine };
             Engine.coroutines.Add(co);
             Engine.Advance(co);
             return co;
@@ -542,27 +541,17 @@ namespace UnityEngine
 
         internal static void Advance(Coroutine co)
         {
-            while (!co.stopped && co.owner && co.routine.Count > 0)
+            bool more = false;
+            if (!co.stopped && co.owner)
+                Catch(() => more = co.routine.MoveNext());
+            if (!more)
             {
-                IEnumerator top = co.routine.Peek();
-                bool more = false;
-                Catch(() => more = top.MoveNext());
-                if (!more)
-                {
-                    co.routine.Pop();
-                    continue;
-                }
-                if (top.Current is IEnumerator nested)
-                {
-                    co.routine.Push(nested);
-                    continue;
-                }
-                var wait = top.Current as WaitForSeconds;
-                co.wakeTime = time + (wait != null ? wait.seconds : 0);
-                co.wakeFrame = frame + 1;
+                coroutines.Remove(co);
                 return;
             }
-            coroutines.Remove(co);
+            var wait = co.routine.Current as WaitForSeconds;
+            co.wakeTime = time + (wait != null ? wait.seconds : 0);
+            co.wakeFrame = frame + 1;
         }
 
         static void FlushDestroys()
