@@ -73,6 +73,7 @@ public static partial class Screens
 
         // The make-up scene: its side bars, the make-up on its close-up girl, and its done button.
         dress.makeupScene = Build.Hidden(dress, "makeupScene", typeof(TransitionRotate), typeof(TransitionScale));
+        dress.makeupScene.GetComponent<TransitionScale>().to = Vector3.one;
         dress.makeUpSideBars = Build.Children(dress.makeupScene.transform, "makeUpSideBar", 3);
         dress.blushOnGirl = Build.Hidden(dress.makeupScene.transform, "blushOnGirl", typeof(Image)).GetComponent<Image>();
         dress.eyeShadeOnGirl = Build.Hidden(dress.makeupScene.transform, "eyeShadeOnGirl", typeof(Image)).GetComponent<Image>();

@@ -162,9 +162,17 @@ public class Player
             line += image.color.a < 1 ? " alpha " + image.color.a.ToString("0.##") : "";
             line += image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.##") : "";
         }
+        line += t.localPosition != Vector3.zero ? " at " + Xyz(t.localPosition) : "";
+        line += t.localScale != Vector3.one ? " scale " + Xyz(t.localScale) : "";
+        line += t.eulerAngles.z != 0 ? " turned " + t.eulerAngles.z.ToString("0.##") : "";
         Console.WriteLine(line);
         foreach (Transform child in Children(t))
             Show(child, indent + "  ");
+    }
+
+    static string Xyz(Vector3 v)
+    {
+        return "(" + v.x.ToString("0.##") + ", " + v.y.ToString("0.##") + ", " + v.z.ToString("0.##") + ")";
     }
 
     static List<string> Words(string line)

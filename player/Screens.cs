@@ -51,6 +51,8 @@ public static partial class Screens
         store.bg.from = Vector3.zero;
         store.bg.to = Vector3.one;
         store.bg.duration = 0.5f;
+        // Nothing in Store plays the background forward: it scales in on its own.
+        store.bg.runOnStart = true;
         return Build.Fill(store).gameObject;
     }
 
@@ -120,6 +122,7 @@ public static partial class Screens
         {
             message.GetComponent<Text>().text = message.name + " text";
             message.GetComponent<TransitionMove>().to = new Vector2(0, 100);
+            message.GetComponent<TransitionScale>().to = Vector3.one;
             message.SetActive(false);
         }
         return messages;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Popcorn mini game of the cinema level: every kernel tapped pops, and the game closes when all
@@ -7,8 +8,6 @@ using UnityEngine;
 public class PopCornMiniGameH3 : MonoBehaviour
 {
     private static PopCornMiniGameH3 instance;
-
-    private int cornsBlasted;
 
     private PopCornMiniGameH3() { }
     public static PopCornMiniGameH3 Instance
@@ -23,13 +22,15 @@ public class PopCornMiniGameH3 : MonoBehaviour
 
     public void CheckCornsBlasted()
     {
-        cornsBlasted++;
-        // Kernels already popped still count among the children until the game closes.
-        if (cornsBlasted >= GetComponentsInChildren<Corn>().Length)
+        // A kernel is left to pop while its button still takes taps; popped kernels that fell
+        // into the Bar are gone from the children and are not waited for.
+        foreach (Corn corn in GetComponentsInChildren<Corn>())
         {
-            // The last kernel's pop is seen before the game closes.
-            Invoke("CloseMiniGame", 1f);
+            if (corn.GetComponent<Button>().interactable)
+                return;
         }
+        // The last kernel's pop is seen before the game closes.
+        Invoke("CloseMiniGame", 1f);
     }
 
     void CloseMiniGame()

@@ -330,13 +330,13 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        // One slot, as in Unity: setting material is what sharedMaterial returns too.
         public Material sharedMaterial;
-        Material material_;
 
         public Material material
         {
-            get { return material_ ?? sharedMaterial; }
-            set { material_ = value; }
+            get { return sharedMaterial; }
+            set { sharedMaterial = value; }
         }
     }
 

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class CinemaTests : GameTest
@@ -71,7 +72,11 @@ public class CinemaTests : GameTest
     public void PopcornGameClosesOnlyAfterEveryKernelIsTapped()
     {
         OpenCinema();
-        Play("click CinemaScene PopcornBtnCallBack\ntap corn0\ntap corn0\ntap corn1\ntap corn2\nwait 2");
+        Play("click CinemaScene PopcornBtnCallBack\ntap corn0\ntap corn0");
+        // A popped kernel that falls into the Bar is removed; the game still waits for the rest.
+        Engine.Touch(Find("corn0"), Find("Bar"), "OnTriggerEnter2D");
+        Play("wait 0.3\ntap corn1\ntap corn2\nwait 2");
+        Assert.False(Shown("corn0"));
         Assert.True(Shown("popcornMiniGame"));
         Play("tap corn3\nwait 0.9");
         Assert.True(Shown("popcornMiniGame"));

@@ -17,7 +17,8 @@ public class DressUpTests : GameTest
         Assert.Equal("Time for a jog! Drag each item onto her.", Get<Text>("startPopupText").text);
         Play("click DressUp StartPopupCrossBtnCallBack\ndrag top girl");
         Assert.True(Shown("sideBar0"));
-        Play(Picks + "click DressUp OnBowButtonClickedInHand 0\n" + MakeUp);
+        Play(Picks + "click DressUp OnBowButtonClickedInHand 0\n" + MakeUp + "\nwait 1");
+        Assert.Equal(Vector3.one, Get<RectTransform>("makeupScene").localScale);
         Assert.True(Shown("makeupComplete"));
         Play("click DressUp MakeUpComplete\nclick DressUp TakListButtonClicked");
         Assert.Equal("hair1", Get<Image>("hairOnGirl").sprite.name);

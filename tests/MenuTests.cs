@@ -4,16 +4,14 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static float Y(string name) => Find(name).GetComponent<RectTransform>().anchoredPosition.y;
-
     [Fact]
     public void MenuButtonOpensAndClosesItsItems()
     {
         ToLevel(1);
-        Play("click Mixer OnMenuButtonClicked\nwait 1");
-        Assert.Equal(new[] { -100f, -200f, -300f }, new[] { Y("homeBtn"), Y("restartBtn"), Y("soundBtn") });
-        Play("click Mixer OnMenuButtonClicked\nwait 1");
-        Assert.Equal(new[] { 0f, 0f, 0f }, new[] { Y("homeBtn"), Y("restartBtn"), Y("soundBtn") });
+        string open = Play("click Mixer OnMenuButtonClicked\nwait 1\nshow");
+        Assert.Contains("  soundBtn [soundOn] at (0, -300, 0)\n  homeBtn at (0, -100, 0)\n  restartBtn at (0, -200, 0)\n", open);
+        string closed = Play("click Mixer OnMenuButtonClicked\nwait 1\nshow");
+        Assert.Contains("  soundBtn [soundOn]\n  homeBtn\n  restartBtn\n", closed);
     }
 
     [Fact]

@@ -35,6 +35,8 @@ public class StoreTests : GameTest
         ToMap();
         Play("click MapScreen Level4BtnCallBack");
         Assert.False(Shown("getItFreeBtn"));
+        Assert.Contains("  bg scale (0.", Play("wait 0.2\nshow"));
+        Assert.Contains("Store(Clone)\n  bg\n", Play("wait 0.3\nshow"));
 
         string bought = Play("click Store FullVersionBtnCallBack\nclick Store PurchaseAllDecorationsBtnCallBack\nclick Store PurchaseAllLevelsBtnCallBack\nclick Store NoAdsBtnCallBack");
         Assert.Equal(4, bought.Split("OnPurchaseFailed").Length - 1);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -103,7 +104,10 @@ public class TweenTests : GameTest
     {
         ToLevel(1);
         var particle = Get<Renderer>("powderDropParticle");
+        Transform prefab = MenuManager.Instance.menus[(int)GameManager.GameState.Mixer].transform;
+        Material original = Enumerable.Range(0, prefab.childCount).Select(prefab.GetChild).First(t => t.name == "powderDropParticle").GetComponent<Renderer>().sharedMaterial;
         Assert.Equal(3100, particle.material.renderQueue);
-        Assert.Equal(0, particle.sharedMaterial.renderQueue);
+        Assert.Equal(3100, particle.sharedMaterial.renderQueue);
+        Assert.Equal(0, original.renderQueue);
     }
 }

@@ -57,6 +57,7 @@ public class WashingTests : GameTest
         }
         Assert.Equal(6, Count("washingMessage", 6));
         Assert.Equal(100, Get<RectTransform>("washingMessage4").anchoredPosition.y);
+        Assert.Equal(Vector3.one, Get<RectTransform>("washingMessage5").localScale);
         Play("wait 0.8");
         Assert.Equal(State.Chating, Game.currentState);
         Play("wait 0.4");
