@@ -43,10 +43,11 @@ public static partial class Screens
         dress.mainGirlEyeShade = Build.Hidden(girl.transform, "mainGirlEyeShade", typeof(Image)).GetComponent<Image>();
         dress.mainGirlLips = Build.Hidden(girl.transform, "mainGirlLips", typeof(Image)).GetComponent<Image>();
         GameObject rack = Build.Child(dress, "garments");
+        rack.transform.localPosition = new Vector3(-300, 0, 0);
         for (int i = 0; i < garments.Length; i++)
         {
             GameObject garment = Build.Child(rack, garments[i], typeof(Image), typeof(BoxCollider2D), typeof(InteractableItem));
-            garment.transform.localPosition = new Vector3(-300, 200 - 100 * i, 0);
+            garment.transform.localPosition = new Vector3(0, 200 - 100 * i, 0);
             garment.GetComponent<InteractableItem>().itemDropBase = girl;
         }
 

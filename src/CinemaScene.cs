@@ -147,12 +147,12 @@ public class CinemaScene : BaseMenu
     private void Update()
     {
         // Runs every frame: the snoring source is stopped while the popcorn mini game is open and
-        // Play is called again on every other frame.
+        // played again, once, when it is not playing.
         if (miniGame.activeSelf)
         {
            SoundManager.Instance.snoringOneShot.Stop();
         }
-        else
+        else if (!SoundManager.Instance.snoringOneShot.isPlaying)
         {
             SoundManager.Instance.snoringOneShot.Play();
         }
@@ -340,10 +340,11 @@ public class CinemaScene : BaseMenu
         Destroy(glassBase[2]);
         Destroy(glassBase[3]);
         glassBase[5].SetActive(true);
-        // Whichever side finishes second starts the 2 s delay to close the puzzle; if both finish
-        // in the same check, PopMiniGame is scheduled twice.
+        // Whichever side finishes second starts the 2 s delay to close the puzzle; a swap that
+        // runs again restarts that delay, so the puzzle closes once.
         if (glassRedSide == 2 && glassBlueSide == 2)
         {
+            CancelInvoke("PopMiniGame");
             Invoke("PopMiniGame", 2);
         }
     }
@@ -355,6 +356,7 @@ public class CinemaScene : BaseMenu
         glassBase[4].SetActive(true);
         if (glassRedSide == 2 && glassBlueSide == 2)
         {
+            CancelInvoke("PopMiniGame");
             Invoke("PopMiniGame", 2);
         }
     }

@@ -142,7 +142,9 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             // during the drag.
             if (actionOnItem != ActionOnItem.SimpleDragDrop)
             {
-                if (this.transform.name != "mixer tool")
+                if (GameManager.Instance.currentState == GameManager.GameState.DateDressUpScene)
+                    GetComponent<RectTransform>().localPosition = startPosition;
+                else if (this.transform.name != "mixer tool")
                     GetComponent<RectTransform>().position = startPosition;
 
 
@@ -234,7 +236,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
 
                     DressUp.Instance.SideBarIn(0);
                     Vector3 pos = GetComponent<RectTransform>().localPosition;
-                    GetComponent<RectTransform>().localPosition = startPosition;
+                    GetComponent<RectTransform>().position = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
                 else if (this.transform.name == "tights")
@@ -242,7 +244,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(1);
                     Vector3 pos = GetComponent<RectTransform>().localPosition;
-                    GetComponent<RectTransform>().localPosition = startPosition;
+                    GetComponent<RectTransform>().position = startPosition;
 
 
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
@@ -252,7 +254,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(2);
                     Vector3 pos = GetComponent<RectTransform>().localPosition;
-                    GetComponent<RectTransform>().localPosition = startPosition;
+                    GetComponent<RectTransform>().position = startPosition;
 
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
@@ -261,7 +263,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(4);
                     Vector3 pos = GetComponent<RectTransform>().localPosition;
-                    GetComponent<RectTransform>().localPosition = startPosition;
+                    GetComponent<RectTransform>().position = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
                 else if (this.transform.name == "bow")
@@ -269,7 +271,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(5);
                     Vector3 pos = GetComponent<RectTransform>().localPosition;
-                    GetComponent<RectTransform>().localPosition = startPosition;
+                    GetComponent<RectTransform>().position = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
             }

@@ -163,9 +163,8 @@ public class Oven : BaseMenu
         }
         else if (isSmilyOnEndPosition)
         {
-            // The first test catches every x at or above -37, so the sad branch at 72.24 can only
-            // run when the first test fails, which never happens for x at or above 72.24.
-            if (smily.transform.position.x >= -37 && smilyChangeOn)
+            // Happy from -37 up to 72.24, sad from 72.24 on.
+            if (smily.transform.position.x >= -37 && smily.transform.position.x < 72.24f && smilyChangeOn)
             {
                 smily.GetComponent<Image>().sprite = happy;
             }

@@ -28,9 +28,9 @@ public class SetRenderQueue : MonoBehaviour
     void Update()
     {
 
-        if (ren != null)
+        if (ren != null && mMat == null)
         {
-            // This creates a new material every frame. OnDestroy removes only the last one.
+            // The material is made once, on the first frame; OnDestroy removes it.
             mMat = new Material(ren.sharedMaterial);
             mMat.renderQueue = renderQueue;
             ren.material = mMat;

@@ -113,9 +113,9 @@ public class TransitionAlpha : BaseTween
 				completeAction.Invoke();
 				completeAction.RemoveAllListeners();
 				break;
-				// Loop jumps back to the start value and restarts time at zero. With
-				// useDelayInLoop, each cycle waits for the delay again.
-				case TweenType.Loop:	t_ = 0; temp_ = target;
+				// Loop jumps back to the start value and restarts time at the start of its leg.
+				// With useDelayInLoop, each cycle waits for the delay again.
+				case TweenType.Loop:	t_ = (dir_ == 1) ? 0 : currentParam_.duration; temp_ = target;
 				temp_.a = (dir_ == 1) ? from : to; target = temp_;
 				completeAction.Invoke();
 				if (useDelayInLoop)
@@ -123,10 +123,8 @@ public class TransitionAlpha : BaseTween
 					isRunning_ = false; startTransition();
 				}
 				break;
-				// PingPong reverses direction. Time resets from the inspector duration, not from
-				// currentParam_.duration, so the two must match when a transitionParams entry is
-				// used.
-				case TweenType.PingPong:	t_ = (dir_ == 1) ? duration : 0; dir_ *= -1;
+				// PingPong reverses direction, turning back at currentParam_.duration.
+				case TweenType.PingPong:	t_ = (dir_ == 1) ? currentParam_.duration : 0; dir_ *= -1;
 				completeAction.Invoke();
 				if (useDelayInLoop)
 				{

@@ -101,14 +101,13 @@ public class TransitionColor : BaseTween
 				completeAction.Invoke();
 				completeAction.RemoveAllListeners();
 				break;
-				// Loop jumps back to the start colour and time zero. There is no useDelayInLoop
-				// here, so the next cycle has no delay.
-				case TweenType.Loop:	t_ = 0; target = (dir_ == 1) ? from : to;
+				// Loop jumps back to the start colour and the start of its leg. There is no
+				// useDelayInLoop here, so the next cycle has no delay.
+				case TweenType.Loop:	t_ = (dir_ == 1) ? 0 : currentParam_.duration; target = (dir_ == 1) ? from : to;
 				completeAction.Invoke();
 				break;
-				// The reset uses the inspector duration, not currentParam_.duration; the two must
-				// match when a transitionParams entry is chosen.
-				case TweenType.PingPong:	t_ = (dir_ == 1) ? duration : 0; dir_ *= -1;
+				// The reset uses currentParam_.duration, the playing entry's duration.
+				case TweenType.PingPong:	t_ = (dir_ == 1) ? currentParam_.duration : 0; dir_ *= -1;
 				completeAction.Invoke();
 				break;
 			}

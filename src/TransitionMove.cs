@@ -66,21 +66,20 @@ public class TransitionMove : BaseTween
 					try
 					{
 						completeAction.Invoke();
-						completeAction.RemoveAllListeners();
 					}
 					catch (System.Exception)
 					{
 					}
+					completeAction.RemoveAllListeners();
 				break;
 				// Loop jumps back to the start position; unlike the alpha and rotate tweens, there
 				// is no delay between cycles.
-				case TweenType.Loop:	t_ = 0;
+				case TweenType.Loop:	t_ = (dir_ == 1) ? 0 : currentParam_.duration;
                     rectTransform_.anchoredPosition = (dir_ == 1) ? from : to;
 				completeAction.Invoke();
 				break;
-				// PingPong restarts from the inspector duration, so a transitionParams entry with
-				// a different duration gives a wrong turnaround time.
-				case TweenType.PingPong:	t_ = (dir_ == 1) ? duration : 0; dir_ *= -1;
+				// PingPong turns back at the playing params' duration.
+				case TweenType.PingPong:	t_ = (dir_ == 1) ? currentParam_.duration : 0; dir_ *= -1;
 				completeAction.Invoke();
 				break;
 			}

@@ -67,7 +67,7 @@ public class TransitionRotate : BaseTween
 				completeAction.Invoke();
 				completeAction.RemoveAllListeners();
 				break;
-				case TweenType.Loop:	t_ = 0; 
+				case TweenType.Loop:	t_ = (dir_ == 1) ? 0 : currentParam_.duration;
 				transform_.eulerAngles = (dir_ == 1) ? Vector3.forward * from : Vector3.forward * to;
 				completeAction.Invoke();
 				// With useDelayInLoop, each loop stops and waits for the delay again before the
@@ -77,9 +77,8 @@ public class TransitionRotate : BaseTween
 					isRunning_ = false; startTransition();
 				}
 				break;
-				// The reversal time comes from the inspector duration, not from the active
-				// TransitionParams.
-				case TweenType.PingPong:	t_ = (dir_ == 1) ? duration : 0; dir_ *= -1;
+				// The reversal time comes from the active TransitionParams.
+				case TweenType.PingPong:	t_ = (dir_ == 1) ? currentParam_.duration : 0; dir_ *= -1;
 				completeAction.Invoke();
 				if (useDelayInLoop)
 				{

@@ -63,12 +63,11 @@ public class TransitionScale : BaseTween
 				completeAction.RemoveAllListeners();
 				break;
 				// Loop returns to the start scale with no delay between cycles.
-				case TweenType.Loop:	t_ = 0; transform_.localScale = (dir_ == 1) ? from : to;
+				case TweenType.Loop:	t_ = (dir_ == 1) ? 0 : currentParam_.duration; transform_.localScale = (dir_ == 1) ? from : to;
 	            completeAction.Invoke();
 				break;
-				// PingPong reverses using the inspector duration, which must equal the active
-				// params' duration.
-				case TweenType.PingPong:	t_ = (dir_ == 1) ? duration : 0; dir_ *= -1;
+				// PingPong reverses at the active params' duration.
+				case TweenType.PingPong:	t_ = (dir_ == 1) ? currentParam_.duration : 0; dir_ *= -1;
 	            completeAction.Invoke();
 				break;
 			}

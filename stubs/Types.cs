@@ -368,8 +368,12 @@ namespace UnityEngine
         public bool mute;
         public float volume = 1f;
 
+        /// <summary>Set by Play and cleared by Stop: nothing here plays, so no clip ends by itself.</summary>
+        public bool isPlaying { get; private set; }
+
         public void Play()
         {
+            isPlaying = clip != null;
             if (clip != null)
                 Say("plays " + clip.name);
         }
@@ -381,6 +385,7 @@ namespace UnityEngine
 
         public void Stop()
         {
+            isPlaying = false;
         }
 
         void Say(string what)

@@ -68,10 +68,15 @@ public class CinemaTests : GameTest
         Assert.True(Shown("girlGlasses") && Shown("boyGlasses"));
     }
 
+    static int Snores(string output) => output.Split("plays snoringSound").Length - 1;
+
     [Fact]
     public void PopcornGameClosesOnlyAfterEveryKernelIsTapped()
     {
         OpenCinema();
+        // The snoring plays once, not again each frame; the open game stops it.
+        SoundManager.Instance.snoringOneShot.clip = SoundManager.Instance.snoringSound;
+        Assert.Equal(1, Snores(Play("wait 0.1")));
         Play("click CinemaScene PopcornBtnCallBack\ntap corn0\ntap corn0");
         // A popped kernel that falls into the Bar is removed; the game still waits for the rest.
         Engine.Touch(Find("corn0"), Find("Bar"), "OnTriggerEnter2D");
@@ -80,8 +85,9 @@ public class CinemaTests : GameTest
         Assert.True(Shown("popcornMiniGame"));
         Play("tap corn3\nwait 0.9");
         Assert.True(Shown("popcornMiniGame"));
-        Play("wait 0.1");
+        string closing = Play("wait 0.1");
         Assert.False(Shown("popcornMiniGame"));
+        Assert.InRange(Snores(closing + Play("wait 0.1")), 1, 2);
     }
 
     [Fact]

@@ -39,7 +39,9 @@ public class DressUpTests : GameTest
         Assert.True(Shown("startlockBtn") && string.IsNullOrEmpty(Get<Text>("startPopupText").text));
         Play("click DressUp StartBtnlockCallBack\nwait 3");
         Assert.Equal("Tonight is the date! Dress her up.", Get<Text>("startPopupText").text);
-        Play("click DressUp StartPopupCrossBtnCallBack\ndrag bags girl");
+        Vector3 start = Find("Dress").transform.localPosition;
+        Play("click DressUp StartPopupCrossBtnCallBack\ndrag Dress shoes\ndrag bags girl");
+        Assert.Equal(start, Find("Dress").transform.localPosition);
         Assert.True(Shown("sideBar3"));
         Play(Picks + "click DressUp OnBagButtonClickedInHand 0\n" + MakeUp + "\nclick DressUp MakeUpComplete\nclick DressUp MiniGameClicked\nwait 10.1");
         Assert.False(Shown("heartMiniGame"));
@@ -116,7 +118,9 @@ public class DressUpTests : GameTest
         {
             if (garments[i] == "")
                 continue;
+            Vector3 start = Find(garments[i]).transform.localPosition;
             Play("drag \"" + garments[i] + "\" girl");
+            Assert.Equal(start, Find(garments[i]).transform.localPosition);
             for (int bar = 0; bar < 6; bar++)
                 Assert.Equal(bar == i, Shown("sideBar" + bar));
             Assert.False(Get<InteractableItem>(garments[i]).enabled);

@@ -64,8 +64,10 @@ public class Level1Tests : GameTest
         Assert.Equal("hotOvenInside", Get<Image>("ovenInside").sprite.name);
         Play("click Oven CloseDoorClick\ndrag tray ovenShelf");
         Assert.True(Shown("cakeInsideOven") && !Shown("tray"));
-        Play("click Oven OpenDoorClick\nclick Oven OnButton\nwait 2.1");
+        Play("click Oven OpenDoorClick\nclick Oven OnButton\nwait 1.1");
         Assert.Equal("happy", Get<Image>("smily").sprite.name);
+        Play("wait 1");
+        Assert.Equal("sad", Get<Image>("smily").sprite.name);
         Play("click Oven NextButton");
         Assert.Equal(GameManager.GameState.CupcakeScene, Game.currentState);
 

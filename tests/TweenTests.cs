@@ -76,6 +76,25 @@ public class TweenTests : GameTest
     }
 
     [Fact]
+    public void ReversedLoopAndPingPongOnAParamsEntryKeepTheirLegs()
+    {
+        var loop = Tween<TransitionMove>();
+        var pingPong = Tween<TransitionMove>();
+        loop.type = TweenType.Loop;
+        pingPong.type = TweenType.PingPong;
+        pingPong.transitionParams = new[] { new TransitionParams { duration = 2 } };
+        int loops = 0;
+        loop.completeAction.AddListener(() => loops++);
+        loop.to = pingPong.to = new Vector2(10, 0);
+        loop.playReverse();
+        pingPong.start(true, 0);
+        Play("wait 2.5");
+        Assert.Equal(2, loops);
+        Assert.InRange(loop.transform.localPosition.x, 5f, 6f);
+        Assert.InRange(pingPong.transform.localPosition.x, 7.5f, 8f);
+    }
+
+    [Fact]
     public void DelayHoldsTheStartAndOneTimeRemovesTheTween()
     {
         var alpha = Tween<TransitionAlpha>(typeof(Image));
@@ -106,6 +125,9 @@ public class TweenTests : GameTest
         var particle = Get<Renderer>("powderDropParticle");
         Transform prefab = MenuManager.Instance.menus[(int)GameManager.GameState.Mixer].transform;
         Material original = Enumerable.Range(0, prefab.childCount).Select(prefab.GetChild).First(t => t.name == "powderDropParticle").GetComponent<Renderer>().sharedMaterial;
+        Material made = particle.material;
+        Play("wait 0.1");
+        Assert.Same(made, particle.material);
         Assert.Equal(3100, particle.material.renderQueue);
         Assert.Equal(3100, particle.sharedMaterial.renderQueue);
         Assert.Equal(0, original.renderQueue);
