@@ -57,7 +57,7 @@ public class GameManager : MonoBehaviour {
         {
             if (instance == null)
             {
-                instance = FindObjectOfType<GameManager>() as GameManager;
+                instance = FindObjectOfType<GameManager>();
             }
 
             return instance;

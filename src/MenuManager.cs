@@ -24,7 +24,7 @@ public class MenuManager : MonoBehaviour {
         {
             if (instance == null)
             {
-                instance = FindObjectOfType<MenuManager>() as MenuManager;
+                instance = FindObjectOfType<MenuManager>();
             }
 
             return instance;

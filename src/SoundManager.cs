@@ -96,7 +96,7 @@ public class SoundManager : MonoBehaviour {
             // The lookup is lazy and returns null if no SoundManager exists in the loaded scenes.
             if (instance == null)
             {
-                instance = FindObjectOfType<SoundManager>() as SoundManager;
+                instance = FindObjectOfType<SoundManager>();
             }
 
             return instance;
