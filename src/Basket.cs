@@ -59,7 +59,6 @@ public class Basket : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     {
         if (WashingMachineScene.Instance.isClothesCollected == true)
         {
-            Vector3 tempVector = this.GetComponent<RectTransform>().localPosition;
             // The basket always returns on release; loading happens only through the trigger
             // during the drag.
             this.GetComponent<RectTransform>().position = startPosition;

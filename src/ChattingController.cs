@@ -70,8 +70,7 @@ public class ChattingController : BaseMenu
             // their TransitionMove played, if they have one.
             yield return new WaitForSeconds(4f);
 
-            int[] messageUpNumber = new int[messageNumber];
-            for (int i = 0; i < messageUpNumber.Length; i++)
+            for (int i = 0; i < messageNumber; i++)
             {
 
                 if (messagesForWashing[i].GetComponent<TransitionMove>() != null)
@@ -95,8 +94,7 @@ public class ChattingController : BaseMenu
 
             yield return new WaitForSeconds(4f);
 
-            int[] messageUpNumber = new int[messageNumber];
-            for (int i = 0; i < messageUpNumber.Length; i++)
+            for (int i = 0; i < messageNumber; i++)
             {
                 if (messagesForMovie[i].GetComponent<TransitionMove>() != null)
                 {

@@ -62,7 +62,6 @@ public class Clothes : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragH
         {
             WashingMachineScene.Instance.blueBasket.enabled = false;
         }
-        Vector3 returnVector = GetComponent<RectTransform>().localPosition;
         GetComponent<RectTransform>().position = startPosition;
     }
 

@@ -86,7 +86,6 @@ public class Detergent : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        Vector3 returnVector = GetComponent<RectTransform>().localPosition;
         GetComponent<RectTransform>().position = startPosition;
         // The drawer shown at the start of the drag is hidden again on release.
         WashingMachineScene.Instance.washingMachineDrawer.SetActive(false);

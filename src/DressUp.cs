@@ -300,7 +300,6 @@ public class DressUp : BaseMenu
     public GameObject openGiftBox;
     public GameObject closeGiftBox;
     public GameObject[] gifts;
-    int giftNumber;
     public void GiftButtonClicked()
     {
         int giftNumber = Random.Range(0, 4);

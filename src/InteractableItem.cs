@@ -136,7 +136,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
     {
         if (actionOnItem != ActionOnItem.DragSubMenuAppear)
         {
-            Vector3 currentPos = GetComponent<RectTransform>().localPosition;
             // Every item except SimpleDragDrop ones and the mixer tool returns to its start after
             // each drag. A successful drop has already been handled by the trigger callbacks
             // during the drag.
@@ -235,7 +234,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                     isItemInstantiated = false;
 
                     DressUp.Instance.SideBarIn(0);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().position = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
@@ -243,7 +241,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(1);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().position = startPosition;
 
 
@@ -253,7 +250,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(2);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().position = startPosition;
 
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
@@ -262,7 +258,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(4);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().position = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
@@ -270,7 +265,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(5);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().position = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
@@ -284,7 +278,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                     isItemInstantiated = false;
 
                     DressUp.Instance.SideBarIn(1);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().localPosition = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
@@ -292,7 +285,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(0);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().localPosition = startPosition;
 
 
@@ -302,7 +294,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(2);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().localPosition = startPosition;
 
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
@@ -311,7 +302,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     isItemInstantiated = false;
                     DressUp.Instance.SideBarIn(3);
-                    Vector3 pos = GetComponent<RectTransform>().localPosition;
                     GetComponent<RectTransform>().localPosition = startPosition;
                     this.gameObject.GetComponent<InteractableItem>().enabled = false;
                 }
@@ -383,7 +373,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             {
                 CancelInvoke("StartFillingBar");
                 Invoke("ResetBarFiller", 0.2f);
-                Vector3 pos = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().localPosition = startPosition;
 
             }

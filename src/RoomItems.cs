@@ -87,7 +87,6 @@ public class RoomItems : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        Vector3 currentPosition = GetComponent<RectTransform>().localPosition;
         // The item always snaps back. Success is detected by trigger contact during the drag, not
         // by where it is dropped.
         GetComponent<RectTransform>().position = startPosition;
