@@ -110,8 +110,8 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 {
                     // The original parent goes into Mixer's single shared slot so that OnEndDrag
                     // can put the item back under it.
-                    Mixer.Instance.tempParent = this.transform.transform.parent;
-                    this.transform.transform.SetParent(Mixer.Instance.finalParent);
+                    Mixer.Instance.tempParent = this.transform.parent;
+                    this.transform.SetParent(Mixer.Instance.finalParent);
                 }
 
             }
@@ -158,7 +158,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                     // An alpha of 1 out of 255 leaves the resting ingredient almost transparent.
                     gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 1);
 
-                    this.transform.transform.SetParent(Mixer.Instance.tempParent);
+                    this.transform.SetParent(Mixer.Instance.tempParent);
                 }
             }
         }
@@ -395,7 +395,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
         {
             Mixer.Instance.buttonNumber++;
             Mixer.Instance.buttons[Mixer.Instance.buttonNumber].gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            Mixer.Instance.buttons[(Mixer.Instance.buttonNumber)].transform.GetChild(0).gameObject.SetActive(true);
+            Mixer.Instance.buttons[Mixer.Instance.buttonNumber].transform.GetChild(0).gameObject.SetActive(true);
 
         }
         // Each ingredient then appears in the bowl, and the rigidbody's gravity scale is set to 1.
