@@ -84,7 +84,7 @@ public class CinemaScene : BaseMenu
     public GameObject[] menuButtonItems;
     public Image soundBtn;
     public Sprite soundOn, soundOff;
-    GameObject lockButtons;
+    GameObject subItemLockButton;
     bool popCornMiniGameCheck;
     public GameObject miniGame;
     public GameObject lockBtn;
@@ -515,11 +515,11 @@ public class CinemaScene : BaseMenu
     {
         // Holds the sender until the rewarded ad completes; GainRewardAfterVideo hides whichever
         // sender was set last.
-        lockButtons = sender;
+        subItemLockButton = sender;
         AdsManager.ShowGameStateAd(eGameStates.INCENTIVE); 
     }
     public void GainRewardAfterVideo()
     {
-        lockButtons.SetActive(false);
+        subItemLockButton.SetActive(false);
     }
 }

@@ -510,16 +510,16 @@ public class DressUp : BaseMenu
     }
     #endregion
     #region - sound button general after watching ads -
-    GameObject lockButtons;
+    GameObject subItemLockButton;
     public GameObject startlockBtn;
     public void SubItemLock(GameObject sender)
     {
-        lockButtons = sender;
+        subItemLockButton = sender;
         AdsManager.ShowGameStateAd(eGameStates.INCENTIVE);
     }
     public void GainRewardAfterVideo()
     {
-        lockButtons.SetActive(false);
+        subItemLockButton.SetActive(false);
     }
     #endregion
     #region - restart -

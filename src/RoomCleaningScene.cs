@@ -157,13 +157,13 @@ public class RoomCleaningScene : BaseMenu
     {
         // The int overload excludes its upper bound, so this picks from 0 to 3 and gifts needs at
         // least four entries.
-        int a = UnityEngine.Random.Range(0, 4);
+        int giftNumber = UnityEngine.Random.Range(0, 4);
 
         openGiftBox.SetActive(true);
         closeGiftBox.SetActive(false);
 
-        gifts[a].SetActive(true);
-        gifts[a].gameObject.GetComponent<TransitionMove>().playForward();
+        gifts[giftNumber].SetActive(true);
+        gifts[giftNumber].gameObject.GetComponent<TransitionMove>().playForward();
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.giftOpeningSound);
         // The gift popup closes after five seconds, and the open box starts fading after one.
         Invoke("CloseGiftPopUp", 5);
